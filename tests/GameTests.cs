@@ -277,6 +277,9 @@ public class GameTests {
         Assert.Equal("Coffee\n咖啡", Text("Word1"));
         Assert.Contains("尚未解鎖", Text("Word2"));
         Assert.Equal("コーヒー\nkoohii", Text("WordKana"));
+        PlayerPrefs.SetInt("第2題", 1);
+        Do("click Shop", "wait 1", "click Words", "wait 1");
+        Assert.Equal("Milk\n牛奶", Text("Word2"));
     }
 
     [Fact]
