@@ -10,16 +10,19 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // 每個測試：自己的存檔，從標題畫面重新開始，透過 example 的場景與指令操作
-public class GameTests {
+public class GameTests : IDisposable {
     readonly StringWriter output = new StringWriter();
+    readonly string save = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
 
     public GameTests() {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt"));
+        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", save);
         foreach (FieldInfo f in typeof(Purchaser).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
             f.SetValue(null, null);
         Console.SetOut(output);
         Program.Start();
     }
+
+    public void Dispose() => File.Delete(save);
 
     static void Do(params string[] commands) {
         foreach (string c in commands) Program.Command(c);
@@ -247,6 +250,9 @@ public class GameTests {
         Assert.Contains("10", Text("Reward"));
         Do("wait 180", "click KobanSave");
         Assert.Equal(311, Pref("Koban"));
+        PlayerPrefs.SetInt("Commodity0", 99);
+        Do("wait 180", "click KobanSave");
+        Assert.Equal(320, Pref("Koban"));
     }
 
     [Fact]
