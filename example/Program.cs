@@ -33,7 +33,7 @@ public static class Program {
             case "click":
                 Button b = o?.GetComponent<Button>();
                 if (b == null || !o.activeInHierarchy || !b.interactable) {
-                    Console.WriteLine("無法按下 " + w[1]);
+                    Console.WriteLine("無法按下 " + w.ElementAtOrDefault(1));
                     break;
                 }
                 Input.mousePosition = o.transform.position;
@@ -42,17 +42,21 @@ public static class Program {
                 break;
             case "drag":
                 ScrollRect s = o?.GetComponent<ScrollRect>();
-                if (s == null || !s.isActiveAndEnabled || w.Length < 3) {
-                    Console.WriteLine("無法拖曳 " + w[1]);
+                if (s == null || !s.isActiveAndEnabled || w.Length < 3 || !float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y)) {
+                    Console.WriteLine("無法拖曳 " + w.ElementAtOrDefault(1));
                     break;
                 }
                 o.GetComponent<IBeginDragHandler>().OnBeginDrag(new PointerEventData());
-                s.content.localPosition.y = float.Parse(w[2], CultureInfo.InvariantCulture);
+                s.content.localPosition.y = y;
                 o.GetComponent<IEndDragHandler>().OnEndDrag(new PointerEventData());
                 Host.Frame();
                 break;
             case "wait":
-                Host.Wait(float.Parse(w[1], CultureInfo.InvariantCulture));
+                if (w.Length < 2 || !float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) {
+                    Console.WriteLine("無法等待 " + w.ElementAtOrDefault(1));
+                    break;
+                }
+                Host.Wait(seconds);
                 break;
             case "show":
                 foreach (GameObject root in Host.Objects.Where(x => x.transform.parent == null).ToList())

@@ -13,7 +13,7 @@ public class AdmobI : MonoBehaviour {
     }
 
     public void LoadAd() {
-        MyAd.LoadAd(new AdRequest.Builder().Build());
+        MyAd?.LoadAd(new AdRequest.Builder().Build());
     }
 
     public void ShowAd() {

@@ -124,7 +124,7 @@ public class PropsShop : MonoBehaviour
     {
         Can_Move = false;
         yield return new WaitForSeconds(0.16f);
-        Can_Move = true;
+        Can_Move = !W_Instructions.activeSelf;
     }
 
     //按鈕的互動性設定

@@ -141,6 +141,7 @@ public class _00_GameControl : MonoBehaviour {
         LeanTween.moveLocalY(MainBtn[0], -280f, .2f);
         MainBtn[0].GetComponent<Button>().interactable = true;
         PageCavas.Page_Open_Close(0);
+        Page = 0;
         MusicControl.SEPlay("BtnChg");
         for (int i = 1; i < 4; i++) {
             yield return new WaitForSeconds(.05f);
@@ -289,7 +290,7 @@ public class _00_GameControl : MonoBehaviour {
             if (PlayerPrefs.GetInt("Commodity0") == 99) {
                 PlayerPrefs.SetInt("Koban", PlayerPrefs.GetInt("Koban") + PlayerPrefs.GetInt("KobanSave") + 8);
                 GetAnim.Openthis(PlayerPrefs.GetInt("KobanSave") + 8);
-            } else if (AdmobShow.MyAd.IsLoaded()) {
+            } else if (AdmobShow.MyAd != null && AdmobShow.MyAd.IsLoaded()) {
                 AdmobShow.ShowAd();
                 PlayerPrefs.SetInt("Koban", PlayerPrefs.GetInt("Koban") + PlayerPrefs.GetInt("KobanSave") + 8);
                 GetAnim.Openthis(PlayerPrefs.GetInt("KobanSave") + 8);

@@ -16,7 +16,7 @@ public class _12_Feedback : MonoBehaviour
             case "D": DecoyLetters.Add("T"); DecoyLetters.Add("P"); DecoyLetters.Add("L"); DecoyLetters.Add("V"); DecoyLetters.Add("B"); break;
             case "E": DecoyLetters.Add("I"); DecoyLetters.Add("A"); DecoyLetters.Add("O"); DecoyLetters.Add("U"); DecoyLetters.Add("S"); break;
             case "F": DecoyLetters.Add("H"); DecoyLetters.Add("L"); DecoyLetters.Add("W"); DecoyLetters.Add("P"); DecoyLetters.Add("V"); break;
-            case "G": DecoyLetters.Add("C"); DecoyLetters.Add("K"); DecoyLetters.Add("C"); DecoyLetters.Add("Q"); DecoyLetters.Add("E"); break;
+            case "G": DecoyLetters.Add("C"); DecoyLetters.Add("K"); DecoyLetters.Add("J"); DecoyLetters.Add("Q"); DecoyLetters.Add("E"); break;
             case "H": DecoyLetters.Add("A"); DecoyLetters.Add("O"); DecoyLetters.Add("M"); DecoyLetters.Add("R"); DecoyLetters.Add("N"); break;
             case "I": DecoyLetters.Add("O"); DecoyLetters.Add("A"); DecoyLetters.Add("E"); DecoyLetters.Add("U"); DecoyLetters.Add("Y"); break;
             case "J": DecoyLetters.Add("Z"); DecoyLetters.Add("G"); DecoyLetters.Add("C"); DecoyLetters.Add("U"); DecoyLetters.Add("Y"); break;
@@ -35,7 +35,7 @@ public class _12_Feedback : MonoBehaviour
             case "W": DecoyLetters.Add("O"); DecoyLetters.Add("H"); DecoyLetters.Add("V"); DecoyLetters.Add("L"); DecoyLetters.Add("Y"); break;
             case "X": DecoyLetters.Add("C"); DecoyLetters.Add("K"); DecoyLetters.Add("G"); DecoyLetters.Add("W"); DecoyLetters.Add("U"); break;
             case "Y": DecoyLetters.Add("I"); DecoyLetters.Add("O"); DecoyLetters.Add("E"); DecoyLetters.Add("R"); DecoyLetters.Add("A"); break;
-            case "Z": DecoyLetters.Add("J"); DecoyLetters.Add("C"); DecoyLetters.Add("G"); DecoyLetters.Add("D"); DecoyLetters.Add("C"); break;
+            case "Z": DecoyLetters.Add("J"); DecoyLetters.Add("C"); DecoyLetters.Add("G"); DecoyLetters.Add("D"); DecoyLetters.Add("S"); break;
             default: break;
         }
     }

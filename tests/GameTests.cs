@@ -52,6 +52,8 @@ public class GameTests : IDisposable {
     [Fact]
     public void TitleShowsATipAndStartLoadsTheGame() {
         Assert.StartsWith("【提醒】\n", Text("Tip"));
+        Do("click", "drag", "wait", "wait x");
+        Assert.Contains("無法等待 x", output.ToString());
         Do("click Start");
         Assert.True(Shown("Loading"));
         Assert.False(Shown("Start"));
@@ -121,6 +123,8 @@ public class GameTests : IDisposable {
         Assert.Contains("タクシー", Text("Katakana"));
         Do("click Voice");
         Assert.Contains("♪ Vocals/5", output.ToString());
+        Do("drag Slide1_1 x");
+        Assert.Contains("無法拖曳 Slide1_1", output.ToString());
         Solve();
         Do("click Verify");
         Assert.Equal(1, Pref("第5題"));
