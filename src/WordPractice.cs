@@ -94,15 +94,15 @@ public class WordPractice : MonoBehaviour {
         } else {
             // 頁數
             int pagenumber = P - 1;
-            int pagenumber08 = pagenumber * 5;
-            int last = pagenumber08 * 8;
+            int firstQuiz = pagenumber * 5;
+            int last = firstQuiz * 8;
 
             for (int i = 0; i < 5; i++) {
-                int ABC = 8 * i;
-                int grammar = pagenumber08 + i;
+                int offset = 8 * i;
+                int quiz = firstQuiz + i;
 
-                if(PlayerPrefs.GetInt("第" + (grammar + 1) + "題") == 1) {
-                    Words[i].text = "" + Topic.Japanglish[last + ABC] + "" + "\n" + Topic.Japanglish[last + ABC + 2];
+                if(PlayerPrefs.GetInt("第" + (quiz + 1) + "題") == 1) {
+                    Words[i].text = "" + Topic.Japanglish[last + offset] + "" + "\n" + Topic.Japanglish[last + offset + 2];
                 } else {
                     Words[i].text = "<color=#8D8D8DFF><size=20>尚未解鎖</size></color>";
                 }
@@ -171,16 +171,16 @@ public class WordPractice : MonoBehaviour {
             // 處理 播放過的 題目
             if (PlayerPrefs.GetInt("第" + (pagenumber + x) + "題") == 1 && TopicControl.GameControl.MusicControl.CanPlay) {
                 // 頁數
-                int pagenumber00 = (Page - 1) * 5 + x;
+                int quizNumber = (Page - 1) * 5 + x;
                 // 播放語音
-                TopicControl.GameControl.MusicControl.VocalsPlay("" + pagenumber00);
+                TopicControl.GameControl.MusicControl.VocalsPlay("" + quizNumber);
 
                 // 兩次第N按鈕 一樣
-                if (Word_Open != pagenumber00) {
-                    Word_Open = pagenumber00;
+                if (Word_Open != quizNumber) {
+                    Word_Open = quizNumber;
 
                     // 顯示片假名、羅馬音
-                    SetNextLine(Topic.Japanglish[(pagenumber00 - 1) * 8 + 1], Topic.Romaji[pagenumber00 - 1]);
+                    SetNextLine(Topic.Japanglish[(quizNumber - 1) * 8 + 1], Topic.Romaji[quizNumber - 1]);
                 }
             }
         }

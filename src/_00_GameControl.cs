@@ -226,19 +226,19 @@ public class _00_GameControl : MonoBehaviour {
         int hour = span.Hours * 3600;
         int minute = span.Minutes * 60;
         int second = span.Seconds;
-        int OverlongShake = day + hour + minute + second;
-        if (OverlongShake >= 180 * 60) {
+        int Elapsed_Seconds = day + hour + minute + second;
+        if (Elapsed_Seconds >= 180 * 60) {
             PlayerPrefs.SetInt("KobanSave", 60);
             PlayerPrefs.SetInt("Second", 180);
         } else {
-            int Get = OverlongShake / 180;
+            int Get = Elapsed_Seconds / 180;
             PlayerPrefs.SetInt("KobanSave", PlayerPrefs.GetInt("KobanSave") + Get);
             if (PlayerPrefs.GetInt("KobanSave") >= 60) {
                 PlayerPrefs.SetInt("KobanSave", 60);
                 PlayerPrefs.SetInt("Second", 180);
             } else {
-                int RE = OverlongShake - (180 * Get);
-                PlayerPrefs.SetInt("Second", PlayerPrefs.GetInt("Second") - RE);
+                int Left_Seconds = Elapsed_Seconds - (180 * Get);
+                PlayerPrefs.SetInt("Second", PlayerPrefs.GetInt("Second") - Left_Seconds);
                 if (PlayerPrefs.GetInt("Second") <= 0) {
                     PlayerPrefs.SetInt("KobanSave", PlayerPrefs.GetInt("KobanSave") + 1);
                     PlayerPrefs.SetInt("Second", 180 + PlayerPrefs.GetInt("Second"));
@@ -306,9 +306,9 @@ public class _00_GameControl : MonoBehaviour {
             Koban_Calculation();
         }
     }
-    public void Open_Talk_C(string Cancas, int x) {
+    public void Open_Talk_C(string Canvas, int x) {
         MusicControl.SEPlay("Touch");
-        Talk_Canvas.Open_Talk(Cancas, x);
+        Talk_Canvas.Open_Talk(Canvas, x);
     }
     public void Money_J() {
         Vector2 worldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class _00_Home : MonoBehaviour {
     public GameObject loadingx;
-    private string[] No1_Talk = { "清除資料會遺失當前遊戲進度！",
+    private string[] Tips = { "清除資料會遺失當前遊戲進度！",
                                  "有遊戲問題可以到粉專留言哦！",
                                  "答題中使用的道具效果，在離開後會消失，所以不要放棄哦！",
                                  "每答對一道題目，都能獲得勾玉。",
@@ -18,13 +18,13 @@ public class _00_Home : MonoBehaviour {
     public Text OT;
 
     void Start() {
-        OT.text = "【提醒】\n" + No1_Talk[Random.Range(0, 5)];
+        OT.text = "【提醒】\n" + Tips[Random.Range(0, 5)];
     }
     public void ReloadScene() {//按下開始
         Re_Btn.gameObject.SetActive(false);
-        StartCoroutine("REE");
+        StartCoroutine("Loading_Bar");
     }
-    IEnumerator REE() {//開始進度條
+    IEnumerator Loading_Bar() {//開始進度條
         loadingx.gameObject.SetActive(true);
         yield return new WaitForSeconds(.05f);
         AsyncOperation async = SceneManager.LoadSceneAsync("01");

@@ -29,7 +29,7 @@ public class _09_TopicControl : MonoBehaviour
     public GameObject Wrong_Answer;
     //正解進度條
     public _10_TopicFrame[] TopicFrame = new _10_TopicFrame[3];
-    List<string> isJE = new List<string>();
+    List<string> Ans_Letters = new List<string>();
 
     public int Topic_Start;
     public int Topic_End;
@@ -109,15 +109,15 @@ public class _09_TopicControl : MonoBehaviour
         {
             TopicFrame[i].Close_Words();
         }
-        isJE.Clear();
+        Ans_Letters.Clear();
 
         int x = Number * 8;
-        char[] JE = Topic.Japanglish[x + 3].ToCharArray();
+        char[] Ans_Chars = Topic.Japanglish[x + 3].ToCharArray();
         Topic_Katakana.text = "<size=10>NO." + (Number + 1) + "</size>\n" + Topic.Japanglish[(x + 1)];
 
-        for (int i = 0; i < JE.Length; i++)
+        for (int i = 0; i < Ans_Chars.Length; i++)
         {
-            isJE.Add("" + JE[i]);
+            Ans_Letters.Add("" + Ans_Chars[i]);
         }
         Good_Text.text = Topic.Japanglish[x] + "\n" + Topic.Japanglish[x + 2];
 
@@ -131,8 +131,8 @@ public class _09_TopicControl : MonoBehaviour
                 List<string> Ans = new List<string>();
                 for (int c = 0; c < Length; c++)
                 {
-                    Ans.Add(isJE[0]);
-                    isJE.RemoveAt(0);
+                    Ans.Add(Ans_Letters[0]);
+                    Ans_Letters.RemoveAt(0);
                 }
                 TopicFrame[j].Open_Words(Length, Ans, New_Line);
             }
@@ -149,7 +149,7 @@ public class _09_TopicControl : MonoBehaviour
         if (!Good)
         {
             StartCoroutine(Verification_Wait(3));
-            string I_Input = Topic.Japanglish[((Topic_Number - 1) * 8) + 3];
+            string Right_Ans = Topic.Japanglish[((Topic_Number - 1) * 8) + 3];
             string Player_Ans = string.Empty;
             for (int i = 0; i < 3; i++)
             {
@@ -157,7 +157,7 @@ public class _09_TopicControl : MonoBehaviour
                 Player_Ans += TopicFrame[i].Temporary_Words;
             }
 
-            if (I_Input == Player_Ans)
+            if (Right_Ans == Player_Ans)
             {
                 isOver = true;
                 Good = true;
@@ -168,7 +168,7 @@ public class _09_TopicControl : MonoBehaviour
             }
             else
             {
-                print("錯誤答案!! 答案是 " + I_Input + " 單字，但你回答 " + Player_Ans + " 單字");
+                print("錯誤答案!! 答案是 " + Right_Ans + " 單字，但你回答 " + Player_Ans + " 單字");
                 Wrong_Answer.gameObject.SetActive(true);
             }
         }
