@@ -59,7 +59,7 @@ public class WordPractice : MonoBehaviour {
         int displayCharacters = (int)(rate * Katakana_Text.Length);
 
         if(displayCharacters != lastUpdateCharacter) {
-            uiText.text = "" + Katakana_Text.Substring(0, displayCharacters);
+            uiText.text = Katakana_Text.Substring(0, displayCharacters);
 
             lastUpdateCharacter = displayCharacters;
         }
@@ -82,7 +82,7 @@ public class WordPractice : MonoBehaviour {
             int last = pagenumber * 10;
 
             for (int i = 0; i < 5; i++) {
-                Words[i].text = "" + Topic.ABCD[last + i * 2] + "" + "\n" + Topic.ABCD[last + i * 2 + 1];
+                Words[i].text = Topic.ABCD[last + i * 2] + "\n" + Topic.ABCD[last + i * 2 + 1];
             }
 
             Page_text.text = Page + "<size=15>/10</size>";
@@ -102,7 +102,7 @@ public class WordPractice : MonoBehaviour {
                 int quiz = firstQuiz + i;
 
                 if(PlayerPrefs.GetInt("第" + (quiz + 1) + "題") == 1) {
-                    Words[i].text = "" + Topic.Japanglish[last + offset] + "" + "\n" + Topic.Japanglish[last + offset + 2];
+                    Words[i].text = Topic.Japanglish[last + offset] + "\n" + Topic.Japanglish[last + offset + 2];
                 } else {
                     Words[i].text = "<color=#8D8D8DFF><size=20>尚未解鎖</size></color>";
                 }

@@ -29,12 +29,12 @@ public class _00_Home : MonoBehaviour {
         yield return new WaitForSeconds(.05f);
         AsyncOperation async = SceneManager.LoadSceneAsync("01");
         loadText.text = "載入中..." + loading.ToString() + "%";
-        loadImage.GetComponent<Image>().fillAmount = async.progress + .1f;
+        loadImage.fillAmount = async.progress + .1f;
 
         while (!async.isDone) {
             loading = (int)(async.progress * 100);
             loadText.text = "Loading" + (loading + 10).ToString() + "%";
-            loadImage.GetComponent<Image>().fillAmount = async.progress + .1f;
+            loadImage.fillAmount = async.progress + .1f;
             yield return null;
         }
         OTJ.gameObject.SetActive(false);

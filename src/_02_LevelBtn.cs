@@ -61,12 +61,12 @@ public class _02_LevelBtn : MonoBehaviour {
                 if (PlayerPrefs.GetInt("Commodity0") == 99 || PlayerPrefs.GetInt("Commodity1") == 99) {
                     Seal = false;
 
-                    float myFloat = (float)All / ((float)Range * 1);
+                    float progress = (float)All / Range;
 
                     m_100Text.text = All + "/" + Range;
-                    Over_Text.text = "" + gameObject.name + "";
+                    Over_Text.text = gameObject.name;
                     HP_Bar.gameObject.SetActive(true);
-                    HP.fillAmount = myFloat;
+                    HP.fillAmount = progress;
                 }else {
                     Seal = true;
 
@@ -76,12 +76,12 @@ public class _02_LevelBtn : MonoBehaviour {
             }else if (_00_GameControl.Overfulfil >= Over) {
                 Seal = false;
 
-                float myFloat = (float)All / ((float)Range * 1);
+                float progress = (float)All / Range;
 
                 m_100Text.text = All + " / " + Range;
-                Over_Text.text = "" + gameObject.name + "";
+                Over_Text.text = gameObject.name;
                 HP_Bar.gameObject.SetActive(true);
-                HP.fillAmount = myFloat;
+                HP.fillAmount = progress;
                 
             }else {
                 Seal = true;

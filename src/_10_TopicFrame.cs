@@ -17,7 +17,7 @@ public class _10_TopicFrame : _12_Feedback
     {
         for (int i = 0; i < Slide.Length; i++)
         {
-            Slide[i].TopicFrame = gameObject.GetComponent<_10_TopicFrame>();
+            Slide[i].TopicFrame = this;
         }
     }
 
@@ -92,7 +92,7 @@ public class _10_TopicFrame : _12_Feedback
             {
                 if (pass != 5)
                 {
-                    Temporary_Words += "" + Slide[i].EnglishText[pass].text;
+                    Temporary_Words += Slide[i].EnglishText[pass].text;
                 }
                 else
                 {
