@@ -143,7 +143,7 @@ public class _00_GameControl : MonoBehaviour {
         PageCavas.Page_Open_Close(0);
         Page = 0;
         MusicControl.SEPlay("BtnChg");
-        for (int i = 1; i < 4; i++) {
+        for (int i = 1; i < MainBtn.Length; i++) {
             yield return new WaitForSeconds(.05f);
             LeanTween.moveLocalY(MainBtn[i], -300f, .2f);
             MainBtn[i].GetComponent<Button>().interactable = true;

@@ -151,7 +151,7 @@ public class _09_TopicControl : MonoBehaviour
             StartCoroutine(Verification_Wait(3));
             string Right_Ans = Topic.Japanglish[((Topic_Number - 1) * 8) + 3];
             string Player_Ans = string.Empty;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < TopicFrame.Length; i++)
             {
                 TopicFrame[i].TemporaryWords();
                 Player_Ans += TopicFrame[i].Temporary_Words;

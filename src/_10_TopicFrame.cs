@@ -66,13 +66,13 @@ public class _10_TopicFrame : _12_Feedback
             Slide[i].UnLock_Word();
             LeanTween.moveLocalY(Slide[i].scrollRect, 250, 0.3f);
 
-            for (int c = 0; c < 5; c++)
+            for (int c = 0; c < Slide[i].EnglishText.Length; c++)
             {
                 int x = Random.Range(0, DecoyLetters.Count);
                 Slide[i].EnglishText[c].text = DecoyLetters[x];
                 DecoyLetters.RemoveAt(x);
             }
-            int Fill = Random.Range(0, 5);
+            int Fill = Random.Range(0, Slide[i].EnglishText.Length);
             Slide[i].EnglishText[Fill].text = Ans[i];
             Slide[i].Answer = Ans[i];
             Slide[i].gameObject.SetActive(true);

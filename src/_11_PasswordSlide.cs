@@ -39,7 +39,7 @@ public class _11_PasswordSlide : MonoBehaviour, IBeginDragHandler, IEndDragHandl
     {
         if (TopicFrame.GameControl.isInk)
         {
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < EnglishText.Length; i++)
             {
                 if (EnglishText[i].text == Answer)
                 {
