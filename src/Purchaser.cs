@@ -9,7 +9,7 @@ public class Purchaser : MonoBehaviour, IStoreListener {
     // 購買成功會顯示的面板
     public GameObject Thanks_Obj;
 
-    public static string Koban_1000 = "koban1000";
+    public static string Koban_100 = "koban1000";
     public static string AD_Remove = "ads_remove";
 
 
@@ -29,15 +29,15 @@ public class Purchaser : MonoBehaviour, IStoreListener {
             return;
         }
         // 利用 ConfigureationBulider.instance 並附上數據(數據要照著商品)
-        var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+        var bulider = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
         // 加入消耗品ID
-        builder.AddProduct(Koban_1000, ProductType.Consumable);
+        bulider.AddProduct(Koban_100, ProductType.Consumable);
         // 加入非消耗品ID
-        builder.AddProduct(AD_Remove, ProductType.NonConsumable);
-        UnityPurchasing.Initialize(this, builder);
+        bulider.AddProduct(AD_Remove, ProductType.NonConsumable);
+        UnityPurchasing.Initialize(this, bulider);
     }
     public void BuyConsumable() {
-        BuyProductID(Koban_1000);
+        BuyProductID(Koban_100);
     }
 
     public void BuyNonConsumable() {
@@ -87,7 +87,7 @@ public class Purchaser : MonoBehaviour, IStoreListener {
     /// <param name="args"></param>
     /// <returns></returns>
     public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args) {
-        if (string.Equals(args.purchasedProduct.definition.id, Koban_1000, System.StringComparison.Ordinal)) {
+        if (string.Equals(args.purchasedProduct.definition.id, Koban_100, System.StringComparison.Ordinal)) {
             Debug.Log("贊助成功，贈送給你1500小判");
             PlayerPrefs.SetInt("Koban", PlayerPrefs.GetInt("Koban") + 1500);
             GetComponent<_00_GameControl>().Coin_Re();
